@@ -1,0 +1,9 @@
+using EvtaRio.Library;
+
+namespace Pet.Data
+{
+    public class WorkListDataManager : StaticBase<int, WorkListData, WorkListDataManager>
+    {
+       
+    }
+}

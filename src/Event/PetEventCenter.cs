@@ -1,0 +1,9 @@
+using EvtaRio.Library;
+
+namespace Pet.Event
+{
+    public class PetEventCenter : EventCenter<PetEvent.EventType, object>
+    {
+        
+    }
+}

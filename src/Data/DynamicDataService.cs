@@ -20,9 +20,8 @@ namespace Pet.Data
         {
                         var data = GameListDataManager.Instance.Find(gameID);
             // e.g. Money 100 with GetCostDownM 0.25 charges 75. The int cast truncates the
-            // discount, so 0.333 takes off 33. The result is written back into data.Money.
-            data.Money = data.Money- (int)(data.Money* SkillListDataManager.Instance.GetCostDownM());
-            PlayerDataDynamic.Instance.DeductMoney(data.Money);
+            // discount, so 0.333 takes off 33. The GameList row keeps its full price.
+            PlayerDataDynamic.Instance.DeductMoney(data.Money - (int)(data.Money * SkillListDataManager.Instance.GetCostDownM()));
         }
 
 

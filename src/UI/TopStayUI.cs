@@ -39,6 +39,8 @@ namespace Pet.UI {
         void Start()
         {
             textMoney.text = PlayerDataDynamic.Instance.money.ToString();
+            toggleMusic.SetState(SettingDataDynamic.Instance.musicState, false);
+            toggleAudio.SetState(SettingDataDynamic.Instance.audioState, false);
         }
 
         private void OnDestroy()

@@ -43,6 +43,7 @@ namespace Example
             }
             Label("Label", Btn("Store", t, 250, -400, ui, "OnClickStore").transform, 0, -25, 110002);
             ui.gobjAD = Btn("AD", t, 280, 420, ui, "OnClickAD").gameObject;
+            ui.gobjAD.AddComponent<ButtonEffect>().effectType = ButtonEffect.ButtonEffectType.Shake;
             ui.gobjTeach = Hint("TeachDrag", t, TeachController.TeachType.Drag, 0, -300, false).gameObject;
 
             GameObject strip = UI("ItemMenu", t, 0, -490);

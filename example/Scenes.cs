@@ -108,7 +108,9 @@ namespace Example
             GameObject go = UI("MenuUI", canvas);
             MenuUI menu = go.AddComponent<MenuUI>();
             Anim(go);
-            Label("Label", Btn("Play", go.transform, 0, -200, menu, "OnClickPlay").transform, 0, 0, 110001);
+            Button play = Btn("Play", go.transform, 0, -200, menu, "OnClickPlay");
+            play.gameObject.AddComponent<ButtonEffect>().effectType = ButtonEffect.ButtonEffectType.Scale;
+            Label("Label", play.transform, 0, 0, 110001);
             GameObject languages = UI("LanguageButtons", go.transform, 0, -400);
             string[] names = { "English", "TraditionalChinese", "SimplifiedChinese" };
             for (int i = 0; i < names.Length; i++)

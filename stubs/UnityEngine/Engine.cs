@@ -387,7 +387,6 @@ namespace UnityEngine
         {
             object wait = co.waitFor;
             if (wait is WWW www) return www.isDone;
-            if (wait is WaitForSeconds seconds) return Time.time >= seconds.seconds;
             if (wait is Coroutine other) return other.done;
             return true;
         }
@@ -420,7 +419,7 @@ namespace UnityEngine
                     co.stack.Push(nested);
                     continue;
                 }
-                co.waitFor = current is WaitForSeconds w ? new WaitForSeconds(Time.time + w.seconds) : current;
+                co.waitFor = current;
                 return;
             }
             co.done = true;

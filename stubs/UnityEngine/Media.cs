@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
 
         /// <summary>True from Play until Stop.</summary>
         public bool isPlaying { get; private set; }
@@ -137,9 +136,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect { get; private set; }
-        public Texture2D texture { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { rect = rect }; }
     }
 
     public class Texture2D : Object
@@ -158,21 +155,17 @@ namespace UnityEngine
     }
 
     /// <summary>A file:// URL reads the file at once.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly byte[] PngSignature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
 
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : null;
             if (path != null && File.Exists(path)) bytes = File.ReadAllBytes(path);
-            else error = "Couldn't open " + url;
         }
 
-        public string url { get; private set; }
         public byte[] bytes { get; private set; }
-        public string error { get; private set; }
         public bool isDone { get { return true; } }
 
         /// <summary>The texture when the data holds a PNG, else null.</summary>
@@ -188,8 +181,6 @@ namespace UnityEngine
                 return Texture2D.FromPng(bytes);
             }
         }
-
-        public void Dispose() { }
     }
 
     public class WWWForm
@@ -212,7 +203,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1f, 1f);
     }
 
     public class CircleCollider2D : Collider2D

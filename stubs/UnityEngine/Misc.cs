@@ -11,12 +11,10 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
 
         internal static void BeginFrame(float seconds)
         {
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
         }
@@ -193,7 +191,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
     /// <summary>
@@ -220,8 +217,7 @@ namespace UnityEngine
                 {
                     foreach (string file in Directory.GetFiles(directory, Path.GetFileName(path) + ".*"))
                     {
-                        byte[] bytes = File.ReadAllBytes(file);
-                        return new TextAsset { name = Path.GetFileName(path), bytes = bytes, text = File.ReadAllText(file) } as T;
+                        return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) } as T;
                     }
                 }
             }

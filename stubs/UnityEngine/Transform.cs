@@ -21,8 +21,6 @@ namespace UnityEngine
 
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-
         public Vector3 position
         {
             get { return parentTransform == null ? m_LocalPosition : parentTransform.TransformPoint(m_LocalPosition); }
@@ -93,8 +91,6 @@ namespace UnityEngine
             if (newParent != null) newParent.children.Add(this);
         }
 
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-
         public void SetAsFirstSibling()
         {
             if (parentTransform == null) return;
@@ -108,8 +104,6 @@ namespace UnityEngine
             parentTransform.children.Remove(this);
             parentTransform.children.Add(this);
         }
-
-        public Transform Find(string childName) { return children.Find(c => c.name == childName); }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 

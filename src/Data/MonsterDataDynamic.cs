@@ -337,8 +337,8 @@ namespace Pet.Data {
             dictFirstPartID.Add(Part.PartNames.InHand, 0);
             dictFirstPartID.Add(Part.PartNames.Leg, 0);
 
-            // Keys stay empty until UpdatePartData picks a winning counter, so LockPart before
-            // that writes under an empty key.
+            // Keys stay empty until CreatePartData picks a winning counter; LockPart writes under
+            // the key of the current part.
             dictFirstPartKey.Add(Part.PartNames.Arm, string.Empty);
             dictFirstPartKey.Add(Part.PartNames.Back, string.Empty);
             dictFirstPartKey.Add(Part.PartNames.Body, string.Empty);
@@ -445,6 +445,7 @@ namespace Pet.Data {
                     maxCount = rate;
                     maxID = data.ID;
                     dictFirstPartID[partName] = maxID;
+                    dictFirstPartKey[partName] = key;
                 }
             }
 

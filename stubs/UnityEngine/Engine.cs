@@ -387,7 +387,6 @@ namespace UnityEngine
         {
             object wait = co.waitFor;
             if (wait is WWW www) return www.isDone;
-            if (wait is Coroutine other) return other.done;
             return true;
         }
 

@@ -67,6 +67,19 @@ namespace Pet.Tests
 
         protected static int Money { get { return PlayerDataDynamic.Instance.money; } }
 
+        protected static long Now { get { return DateTime.Now.TotalSeconds(); } }
+
+        /// <summary>The first live component of that type, or null.</summary>
+        protected static T Live<T>() where T : Component
+        {
+            foreach (GameObject go in UnityHost.Objects)
+            {
+                T c = go != null ? go.GetComponent<T>() : null;
+                if (c != null) return c;
+            }
+            return null;
+        }
+
         protected static MonsterDataDynamic Data { get { return MonsterDataDynamic.Instance; } }
 
         public void Dispose()

@@ -32,8 +32,6 @@ namespace Pet.Tests
                 return m.Success ? int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : (int?)null;
             }
 
-            protected static long Now { get { return DateTime.Now.TotalSeconds(); } }
-
             protected static Vector3 Position { get { return Monster.Instance.transform.position; } }
 
             /// <summary>Store, the skill's buy button, Close.</summary>

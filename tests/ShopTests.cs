@@ -56,22 +56,10 @@ namespace Pet.Tests
             return n;
         }
 
-        protected static T Live<T>() where T : Component
-        {
-            foreach (GameObject go in UnityHost.Objects)
-            {
-                T c = go != null ? go.GetComponent<T>() : null;
-                if (c != null) return c;
-            }
-            return null;
-        }
-
         protected static void SetSkill(PlayerDataDynamic.SkillItemType type, int level)
         {
             PlayerDataDynamic.Instance.SetSkill(type, level);
         }
-
-        protected static long Now { get { return DateTime.Now.TotalSeconds(); } }
     }
 
     /// <summary>Jobs 7 and 8: the mini-game and the works; the queue the scenes wait in.</summary>

@@ -19,11 +19,6 @@ namespace Pet.Tests
             return go == null ? null : go.GetComponent<T>();
         }
 
-        static bool Any<T>() where T : Component
-        {
-            return UnityHost.Objects.Any(o => o.GetComponent<T>() != null);
-        }
-
         [Fact]
         public void MusicAndSoundSwitchesAreStoredAndStopTheMusic()
         {
@@ -90,7 +85,7 @@ namespace Pet.Tests
 
             // A sideways drag scrolls the strip instead of picking an item up.
             Assert.True(Game.Drag(3, 0, 160));
-            Assert.False(Any<SelectedItem>());
+            Assert.Null(Live<SelectedItem>());
             Assert.True(menu.gobjTipBack.activeSelf);
             Assert.True(menu.gobjTipNext.activeSelf);
             Assert.True(Game.Drag(4, -400, 160));
@@ -116,7 +111,7 @@ namespace Pet.Tests
             Assert.Equal(0, landed);
             Game.Wait(3f);
             Assert.Equal(1, landed);
-            Assert.False(Any<TrailMoveEffect>());
+            Assert.Null(Live<TrailMoveEffect>());
 
             // The button effect wraps the button's children and plays its state.
             Transform ad = Find<Transform>("AD");

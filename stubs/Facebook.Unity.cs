@@ -8,9 +8,7 @@ namespace Facebook.Unity
 {
     public enum HttpMethod
     {
-        GET,
-        POST,
-        DELETE
+        POST
     }
 
     public delegate void InitDelegate();

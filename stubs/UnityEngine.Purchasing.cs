@@ -14,8 +14,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum InitializationFailureReason
@@ -27,14 +26,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PaymentDeclined
     }
 
     public static class AppleAppStore
@@ -61,27 +53,16 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    /// <summary>A product's id in each store, filled by a collection initializer: { { storeId, storeName }, ... }.</summary>
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    /// <summary>A product's id in each store, filled by a collection initializer; the stand-in reaches no store, so it keeps none.</summary>
+    public class IDs : IEnumerable
     {
-        private readonly List<KeyValuePair<string, string>> ids = new List<KeyValuePair<string, string>>();
-
         public void Add(string id, params string[] stores)
         {
-            foreach (string store in stores)
-            {
-                ids.Add(new KeyValuePair<string, string>(store, id));
-            }
-        }
-
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return ids.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return GetEnumerator();
+            yield break;
         }
     }
 
@@ -131,8 +112,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
         public bool availableToPurchase { get; private set; }
-        /// <summary>Null until an approved purchase; then a small receipt of the stand-in's own.</summary>
-        public string receipt { get; internal set; }
 
         internal Product(ProductDefinition definition)
         {
@@ -213,7 +192,6 @@ namespace UnityEngine.Purchasing
 
     internal class StoreController : IStoreController
     {
-        private static int lastTransactionId;
         private readonly IStoreListener listener;
 
         public StoreController(IStoreListener listener, ProductCollection products)
@@ -231,20 +209,15 @@ namespace UnityEngine.Purchasing
                 listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 return;
             }
-            lastTransactionId++;
-            product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + lastTransactionId + "\",\"Payload\":\"\"}";
             listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
     }
 
     internal class AppleExtensions : IAppleExtensions
     {
-        /// <summary>Kept, never called: no purchase waits for a parent's approval here.</summary>
-        internal Action<Product> deferredListener;
-
+        /// <summary>No purchase waits for a parent's approval here, so the callback is never called.</summary>
         public void RegisterPurchaseDeferredListener(Action<Product> callback)
         {
-            deferredListener = callback;
         }
     }
 

@@ -34,15 +34,12 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 
-        public AnimatorOverrideController() { }
-
         public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public AnimationClip this[string name]
         {
-            get { return clips.TryGetValue(name, out AnimationClip clip) ? clip : null; }
             set { clips[name] = value; }
         }
     }
@@ -143,10 +140,7 @@ namespace UnityEngine
     {
         byte[] data = new byte[0];
 
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
-        public int width { get; private set; }
-        public int height { get; private set; }
+        public Texture2D(int width, int height) { }
 
         internal static Texture2D FromPng(byte[] bytes) { return new Texture2D(0, 0) { data = bytes }; }
 
@@ -183,13 +177,12 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>The upload reaches no server, so the form keeps nothing.</summary>
     public class WWWForm
     {
-        readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+        public void AddField(string fieldName, string value) { }
 
-        public void AddField(string fieldName, string value) { fields[fieldName] = value; }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) { fields[fieldName] = contents; }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) { }
     }
 
     public class Collider : Behaviour { }
@@ -211,15 +204,12 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
-    /// <summary>No physics simulation: forces are kept, not applied.</summary>
+    /// <summary>No physics simulation: forces are neither kept nor applied.</summary>
     public class Rigidbody : Component
     {
-        public Vector3 force;
-        public Vector3 torque;
+        public void AddForce(Vector3 force) { }
 
-        public void AddForce(Vector3 force) { this.force += force; }
-
-        public void AddTorque(Vector3 torque) { this.torque += torque; }
+        public void AddTorque(Vector3 torque) { }
     }
 
     public class Rigidbody2D : Component

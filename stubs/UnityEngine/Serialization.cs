@@ -1,13 +1,8 @@
 // Stand-in for the Unity engine: UnityEngine.Serialization (imported by TopStayUI, nothing used).
-using System;
-
+// A namespace exists in an assembly's metadata only through a type declared in it.
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class FormerlySerializedAsAttribute : Attribute
+    internal static class Namespace
     {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-
-        public string oldName { get; private set; }
     }
 }

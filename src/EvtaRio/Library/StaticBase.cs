@@ -14,8 +14,8 @@ namespace EvtaRio.Library
     {
         static TManager instance;
 
-        Dictionary<TKey, TData> table = new Dictionary<TKey, TData>();
-        List<TData> rows = new List<TData>();
+        Dictionary<TKey, TData> dictTable = new Dictionary<TKey, TData>();
+        List<TData> listRows = new List<TData>();
 
         /// <summary>
         /// Created on first use, so every table is empty until its Init runs.
@@ -41,12 +41,12 @@ namespace EvtaRio.Library
             FieldInfo keyField = typeof(TData).GetFields(BindingFlags.Public | BindingFlags.Instance)[0];
             List<TData> datas = JsonConvert.DeserializeObject<List<TData>>(json) ?? new List<TData>();
 
-            table = new Dictionary<TKey, TData>();
-            rows = new List<TData>();
+            dictTable = new Dictionary<TKey, TData>();
+            listRows = new List<TData>();
             foreach (TData data in datas)
             {
-                table.Add((TKey)keyField.GetValue(data), data);
-                rows.Add(data);
+                dictTable.Add((TKey)keyField.GetValue(data), data);
+                listRows.Add(data);
             }
         }
 
@@ -55,12 +55,12 @@ namespace EvtaRio.Library
         /// </summary>
         public TData Find(TKey key)
         {
-            return table[key];
+            return dictTable[key];
         }
 
         public bool ContainsKey(TKey key)
         {
-            return table.ContainsKey(key);
+            return dictTable.ContainsKey(key);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace EvtaRio.Library
         /// </summary>
         public TData[] ToArray()
         {
-            return rows.ToArray();
+            return listRows.ToArray();
         }
     }
 }

@@ -86,7 +86,9 @@ namespace Example
         {
             ItemUI item = StripItem(n);
             if (item == null) return false;
-            Vector2 p0 = new Vector2(120f + 170f * (n - 1), 150f);
+            // Where the item is shown now: its place in the strip, moved by the strip's scroll.
+            float scroll = FindComponent<ItemMenuController>().GetComponent<ScrollRect>().content.anchoredPosition.x;
+            Vector2 p0 = new Vector2(125f + 170f * (n - 1) + scroll, 150f);
             UnityHost.MousePosition = p0;
             UnityHost.PressMouse();
             item.OnPointerDown(Pointer(p0));
@@ -158,16 +160,24 @@ namespace Example
 
         /// <summary>
         /// What the screen shows: the active objects under MainCanvas and MainScene with their texts,
-        /// the GUI labels, the monster's stats (NowMonsterLife), the money and the monster itself.
+        /// then every other active root that draws something (the monster aside), the GUI labels,
+        /// the monster's stats (NowMonsterLife), the money and the monster itself.
         /// </summary>
         public static string Look()
         {
             var sb = new StringBuilder();
+            var roots = new List<GameObject>();
             foreach (string tag in new[] { "MainCanvas", "MainScene" })
             {
                 GameObject root = GameObject.FindWithTag(tag);
-                if (root != null) Tree(sb, root.transform, 0);
+                if (root != null) roots.Add(root);
             }
+            foreach (GameObject go in DrawOrder())
+            {
+                if (go.transform.parent == null && !roots.Contains(go) && go.activeInHierarchy && Draws(go)
+                    && (Monster.Instance == null || go != Monster.Instance.gameObject)) roots.Add(go);
+            }
+            foreach (GameObject root in roots) Tree(sb, root.transform, 0);
             if (UnityHost.GuiLabels.Count > 0) sb.AppendLine("gui: " + string.Join(" | ", UnityHost.GuiLabels));
             NowMonsterLife life = FindComponent<NowMonsterLife>();
             if (life != null)
@@ -179,8 +189,18 @@ namespace Example
                 object playing = typeof(AnimationManager).GetField("currentPlayAnimation", BindingFlags.NonPublic | BindingFlags.Instance)
                     .GetValue(Monster.Instance.animationManager);
                 sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "monster: ({0:0.00}, {1:0.00}) {2}", p.x, p.y, playing));
+                var parts = new List<string>();
+                foreach (Part part in Monster.Instance.GetComponentsInChildren<Part>()) parts.Add(part.name);
+                sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  scale {0:0.00}, parts {1}", Monster.Instance.transform.localScale.x, string.Join(" ", parts)));
             }
             return sb.ToString().TrimEnd();
+        }
+
+        /// <summary>A Renderer, Image or Text in the object's active tree.</summary>
+        static bool Draws(GameObject go)
+        {
+            return go.GetComponentsInChildren<Renderer>().Length + go.GetComponentsInChildren<Image>().Length
+                + go.GetComponentsInChildren<Text>().Length > 0;
         }
 
         static void Tree(StringBuilder sb, Transform t, int depth)
@@ -188,6 +208,8 @@ namespace Example
             GameObject go = t.gameObject;
             if (!go.activeInHierarchy) return;
             sb.Append(' ', depth * 2).Append(go.name);
+            Animator animator = go.GetComponent<Animator>();
+            if (animator != null && animator.LastPlayed != null) sb.Append(" <").Append(animator.LastPlayed).Append('>');
             Button button = go.GetComponent<Button>();
             if (button != null) sb.Append(button.enabled ? " [button]" : " [button][disabled]");
             Text text = go.GetComponent<Text>();

@@ -21,7 +21,7 @@ namespace Example
             Add("Prefabs/UI/GamePlayUI", GamePlayUIPrefab);
             Add(ItemUIPath, ItemUITemplate);
             Add(SelectedItemPath, SelectedItemTemplate);
-            Add(SpendMoneyPath, () => { GameObject go = UI("SpendMoneyEffect"); go.AddComponent<SpendMoneyEffect>(); Anim(go); return go; });
+            Add(SpendMoneyPath, () => { GameObject go = UI("SpendMoneyEffect"); go.AddComponent<Image>().sprite = Art(); go.AddComponent<SpendMoneyEffect>(); Anim(go); return go; });
             Add("Prefabs/UI/StoreUI", StoreUIPrefab);
             Add("Prefabs/UI/ShareInputUI", ShareInputUIPrefab);
             Add("Prefabs/UI/RewardUI", RewardUIPrefab);

@@ -208,7 +208,7 @@ namespace Pet.Tests
                 {
                     if (name == Part.PartNames.InHand2) continue;
                     Assert.Equal(2, Data.GetPartID(name));
-                    Assert.Contains(Monster.Instance.GetComponentsInChildren<Part>(), p => p.name == "Part_" + name + "_Pet_0002_Front");
+                    Assert.Contains("Part_" + name + "_Pet_0002_Front", Game.Look());
                 }
             }
         }

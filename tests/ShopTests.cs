@@ -180,12 +180,12 @@ namespace Pet.Tests
             Assert.Equal(100, Money);
             Assert.Equal(1, PlayerDataDynamic.Instance.dictSkills[PlayerDataDynamic.SkillItemType.Income]);
             Assert.True(Shows("Value \"Income +25%\"" + NL + "      Buy_Income [button]" + NL + "        Price \"300\""));
+            Assert.True(Shows(NL + "SpendMoneyEffect(Clone)" + NL));
 
             // 100 is short of the next level's 300.
-            Animator noMoney = Live<StoreUI>().animatorNoMoney;
-            Assert.Empty(noMoney.PlayingStates);
+            Assert.False(Shows("NoMoney <NoMoney>"));
             Assert.True(Game.Click("Buy_Income"));
-            Assert.Equal("NoMoney", noMoney.PlayingStates[0]);
+            Assert.True(Shows("NoMoney <NoMoney>"));
             Assert.Equal(100, Money);
             Assert.Equal(1, PlayerDataDynamic.Instance.dictSkills[PlayerDataDynamic.SkillItemType.Income]);
 
@@ -243,9 +243,9 @@ namespace Pet.Tests
         {
             Play();
             int money = Money;
-            Assert.True(Shows("AD [button]"));
+            Assert.True(Shows("AD <ButtonShake> [button]"));
             Assert.True(Game.Click("AD"));
-            Assert.False(Shows("AD [button]"));
+            Assert.False(Shows("AD <ButtonShake> [button]"));
             int amount = RewardShown();
             Assert.InRange(amount, 50, 99);
             Assert.True(Game.Click("OK"));
@@ -254,7 +254,7 @@ namespace Pet.Tests
             Assert.Equal(money + amount, Money);
 
             // A ready ad waits for its time; 600 s after the last one it plays and rewards by itself.
-            Assert.True(Until(() => Shows("AD [button]"), 6f));
+            Assert.True(Until(() => Shows("AD <ButtonShake> [button]"), 6f));
             Game.Wait(2f);
             Assert.False(Shows("RewardUI"));
             Data.SetADTime(Now - 600);

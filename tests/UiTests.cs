@@ -90,6 +90,17 @@ namespace Pet.Tests
             Assert.True(menu.gobjTipNext.activeSelf);
             Assert.True(Game.Drag(4, -400, 160));
             Assert.False(menu.gobjTipNext.activeSelf);
+
+            // A tab switch puts the strip back to its start, and the tips follow.
+            Assert.True(Game.Click("Food"));
+            Assert.False(menu.gobjTipBack.activeSelf);
+            Assert.True(menu.gobjTipNext.activeSelf);
+
+            // An item scrolled into view is picked up where it shows now: the fifth work.
+            Assert.True(Game.Click("Work"));
+            Assert.True(Game.Drag(3, 0, 160));
+            Assert.True(Game.Drag(5, 360, 500));
+            Assert.Contains("Work_8(Clone)", Game.Look());
         }
 
         [Fact]
@@ -116,7 +127,7 @@ namespace Pet.Tests
             // The button effect wraps the button's children and plays its state.
             Transform ad = Find<Transform>("AD");
             Assert.Equal("AnimationSpace", ad.GetChild(0).name);
-            Assert.Equal("ButtonShake", ad.GetComponent<Animator>().PlayingStates[0]);
+            Assert.Contains("AD <ButtonShake> [button]", Game.Look());
 
             Hatch();
             foreach (Anima2D.SpriteMeshInstance sprite in Monster.Instance.partManager.transSprites.GetComponentsInChildren<Anima2D.SpriteMeshInstance>())

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: audio, animation, rendering, textures and WWW. The art is missing,
 // so these keep their values and do only what the game's scripts rely on.
-using System;
 using System.Collections.Generic;
 using System.IO;
 
@@ -53,27 +52,26 @@ namespace UnityEngine
         const float ClipLength = 1f;
 
         public RuntimeAnimatorController runtimeAnimatorController;
-        readonly Dictionary<int, string> states = new Dictionary<int, string>();
         float elapsed;
 
-        /// <summary>The state last played on each layer.</summary>
-        public IReadOnlyDictionary<int, string> PlayingStates { get { return states; } }
+        /// <summary>The state last played on any layer; null before the first Play and after Rebind.</summary>
+        public string LastPlayed { get; private set; }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
         {
-            states[Math.Max(layer, 0)] = stateName;
+            LastPlayed = stateName;
             elapsed = 0f;
         }
 
         public void Rebind()
         {
-            states.Clear();
+            LastPlayed = null;
             elapsed = 0f;
         }
 
         internal void Tick(float deltaTime)
         {
-            if (states.Count == 0) return;
+            if (LastPlayed == null) return;
             elapsed += deltaTime;
             if (elapsed < ClipLength) return;
             elapsed -= ClipLength;

@@ -58,6 +58,8 @@ namespace UnityEngine.UI
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         Vector2 dragStart;
         Vector2 contentStart;
+        Vector2 prevPosition;
+        Vector2 prevSize;
 
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
@@ -74,11 +76,15 @@ namespace UnityEngine.UI
         public Vector2 normalizedPosition
         {
             get { return new Vector2(Range <= 0f ? 0f : Mathf.Clamp01(-content.anchoredPosition.x / Range), 0f); }
-            set
-            {
-                content.anchoredPosition = new Vector2(-Mathf.Clamp01(value.x) * Mathf.Max(Range, 0f), content.anchoredPosition.y);
-                onValueChanged.Invoke(normalizedPosition);
-            }
+        }
+
+        /// <summary>Once a frame, when the content moved or changed its size since the last one, as the engine does.</summary>
+        void Update()
+        {
+            if (content == null || (content.anchoredPosition == prevPosition && content.sizeDelta == prevSize)) return;
+            prevPosition = content.anchoredPosition;
+            prevSize = content.sizeDelta;
+            onValueChanged.Invoke(normalizedPosition);
         }
 
         public void StopMovement() { }
@@ -93,7 +99,6 @@ namespace UnityEngine.UI
         {
             float x = Mathf.Clamp(contentStart.x + eventData.position.x - dragStart.x, -Mathf.Max(Range, 0f), 0f);
             content.anchoredPosition = new Vector2(x, content.anchoredPosition.y);
-            onValueChanged.Invoke(normalizedPosition);
         }
 
         public void OnEndDrag(PointerEventData eventData) { }

@@ -84,10 +84,11 @@ namespace Example
         /// </summary>
         public static bool Drag(int n, float x, float y)
         {
-            ItemUI item = StripItem(n);
+            ItemMenuController menu = FindComponent<ItemMenuController>();
+            ItemUI item = StripItem(menu, n);
             if (item == null) return false;
             // Where the item is shown now: its place in the strip, moved by the strip's scroll.
-            float scroll = FindComponent<ItemMenuController>().GetComponent<ScrollRect>().content.anchoredPosition.x;
+            float scroll = menu.GetComponent<ScrollRect>().content.anchoredPosition.x;
             Vector2 p0 = new Vector2(125f + 170f * (n - 1) + scroll, 150f);
             UnityHost.MousePosition = p0;
             UnityHost.PressMouse();
@@ -172,9 +173,9 @@ namespace Example
                 GameObject root = GameObject.FindWithTag(tag);
                 if (root != null) roots.Add(root);
             }
-            foreach (GameObject go in DrawOrder())
+            foreach (GameObject go in UnityHost.Objects)
             {
-                if (go.transform.parent == null && !roots.Contains(go) && go.activeInHierarchy && Draws(go)
+                if (go != null && go.transform.parent == null && !roots.Contains(go) && go.activeInHierarchy && Draws(go)
                     && (Monster.Instance == null || go != Monster.Instance.gameObject)) roots.Add(go);
             }
             foreach (GameObject root in roots) Tree(sb, root.transform, 0);
@@ -196,11 +197,10 @@ namespace Example
             return sb.ToString().TrimEnd();
         }
 
-        /// <summary>A Renderer, Image or Text in the object's active tree.</summary>
+        /// <summary>A Renderer or a UI Graphic (Image, Text) in the object's active tree.</summary>
         static bool Draws(GameObject go)
         {
-            return go.GetComponentsInChildren<Renderer>().Length + go.GetComponentsInChildren<Image>().Length
-                + go.GetComponentsInChildren<Text>().Length > 0;
+            return go.GetComponentsInChildren<Renderer>().Length + go.GetComponentsInChildren<Graphic>().Length > 0;
         }
 
         static void Tree(StringBuilder sb, Transform t, int depth)
@@ -278,9 +278,8 @@ namespace Example
         }
 
         /// <summary>The n-th (1-based) active item of the open item strip.</summary>
-        static ItemUI StripItem(int n)
+        static ItemUI StripItem(ItemMenuController menu, int n)
         {
-            ItemMenuController menu = FindComponent<ItemMenuController>();
             if (menu == null || n < 1) return null;
             var items = new List<ItemUI>();
             foreach (Transform child in menu.gridLayoutGroup_Item.transform)

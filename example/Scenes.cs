@@ -50,7 +50,7 @@ namespace Example
             AudioManager audio = One<AudioManager>();
             audio.audioSound = Obj("AudioSound", audio.transform).AddComponent<AudioSource>();
             audio.audioMusic = Obj("AudioMusic", audio.transform).AddComponent<AudioSource>();
-            audio.audioMusics = new[] { new AudioClip(), new AudioClip() };
+            audio.audioMusics = new[] { AudioClip.Create("Music_1", 1, 1, 44100, false), AudioClip.Create("Music_2", 1, 1, 44100, false) };
             One<UILoader>();
             One<SceneLoader>();
             One<EggLoader>();

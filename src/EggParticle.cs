@@ -44,11 +44,15 @@ namespace Pet
 
         void Remove()
         {
-            // CancelInvoke stops the timed Remove from running a second time and decrementing the
-            // count twice.
+            // CancelInvoke stops the timed Remove from running a second time.
             CancelInvoke();
-            TotalEgg--;
             Destroy(this.gameObject);
+        }
+
+        void OnDestroy()
+        {
+            // Counted down however the fragment goes, a scene unload included.
+            TotalEgg--;
         }
     }
 }

@@ -179,9 +179,10 @@ namespace Pet
 					nowActionState = ActionState.Eat;
 					animationManager.PlayAnimation (Animation.AnimationService.Eat);
 				} else {
-					// The target food was lost before arrival; this picks the nearest remaining
-					// food or leaves GoToEat when there is none.
-					OnFoodDown (null);
+					// The target food was lost before arrival; GoToEat ends and the next action is
+					// picked, which walks to the nearest remaining food when there is one.
+					nowActionState = ActionState.Default;
+					UpdateAnimationState ();
 				}
 				break;
 			case ActionState.GoToScene:
@@ -202,7 +203,10 @@ namespace Pet
 					// switches to the scene.
 					return;                   
 				} else {
-					OnSceneDown (null);
+					// The scene's start point was missed; GoToScene ends and the scene is sought
+					// again.
+					nowActionState = ActionState.Default;
+					UpdateAnimationState ();
 				}
 				break;
 

@@ -190,6 +190,13 @@ namespace Pet
 					{
 						gobjRemoves.Add(tmp);
 					}
+					// SetupPart moved the old anchor to the bone root, out of the part's objects:
+					// it is taken out there too, so the new anchor is the one SetupPart finds.
+					if(dictPartDatas[name].boneMonsterAnchor != null)
+					{
+						dictPartDatas[name].boneMonsterAnchor.transform.SetParent(null);
+						gobjRemoves.Add(dictPartDatas[name].boneMonsterAnchor.gameObject);
+					}
 					dictPartDatas.Remove(name);
 					dictPartSources.Remove(name);
 				}

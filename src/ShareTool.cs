@@ -175,10 +175,18 @@ public class ShareTool : MonoBehaviour
             Close();
         };
 
+        // The texture of an earlier share is released before it is replaced.
+        if (texture != null)
+        {
+            Destroy(texture);
+        }
+
         WWW loadedImage = new WWW("file:///" + filename);
         yield return loadedImage;
 
-        texture = loadedImage.texture;
+        // A file that cannot be read gives an error, and a placeholder texture rather than null.
+        texture = string.IsNullOrEmpty(loadedImage.error) ? loadedImage.texture : null;
+        loadedImage.Dispose();
         // If no image could be loaded, a bare link is shared with the localized texts 130001 and
         // 130002 and no reward is given.
         if (texture == null)

@@ -1,11 +1,13 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Example;
 using Pet.Data;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Pet.Tests
@@ -87,6 +89,19 @@ namespace Pet.Tests
                 Assert.Equal(0, Money);      // the coin is still on its way
                 Game.Wait(3f);
                 Assert.Equal(125, Money);    // Restart_Money_Amount 100 + 25 %
+            }
+
+            [Fact]
+            public void FragmentsTakenByASceneLoadAreCountedDown()
+            {
+                FieldInfo total = typeof(EggParticle).GetField("TotalEgg", BindingFlags.NonPublic | BindingFlags.Static);
+                Play();
+                int before = (int)total.GetValue(null);
+                Assert.True(Game.Tap("EggHit_1"));
+                Assert.Equal(before + 2, (int)total.GetValue(null));
+                SceneManager.LoadScene("Main");   // within the fragments' three seconds
+                Game.Wait(0.1f);
+                Assert.Equal(before, (int)total.GetValue(null));
             }
         }
 
@@ -210,6 +225,13 @@ namespace Pet.Tests
                     Assert.Equal(2, Data.GetPartID(name));
                     Assert.Contains("Part_" + name + "_Pet_0002_Front", Game.Look());
                 }
+
+                // Set up again in play: the anchor at the bone root is the new one alone.
+                PartManager parts = Monster.Instance.partManager;
+                parts.CheckPartAndReSetup();
+                Game.Wait(0.1f);
+                Transform anchor = Assert.Single(parts.transBones.GetComponentsInChildren<Transform>(), t => t.name == "Monster_Anchor_DONT_MOVE");
+                Assert.Same(parts.transBones, anchor.parent);
             }
         }
 
@@ -382,6 +404,10 @@ namespace Pet.Tests
                 SetAge(-12);                             // max energy 100 - 60 = 40
                 Data.SetMonsterEnergy(-500);
                 Assert.Equal(-40, Data.monsterEnergy);   // -max energy, above Min_Energy
+
+                ConfigDataManager.Instance.Find("Energy_Scale").Value = "0.5";
+                SetAge(12);
+                Assert.Equal(106, Data.MonsterMaxEnergy);   // a fractional scale counts: 100 + 12 * 0.5
             }
 
             [Fact]

@@ -371,6 +371,12 @@ namespace Pet.Tests
             Assert.True(Game.Click("OK"));
             Assert.True(Until(() => PlayerDataDynamic.Instance.reward == 0, 6f));
             Assert.Equal(money + 99, Money);
+
+            GameStateService.ToRewardUI(2, 5);   // under ten: a coin a step
+            Assert.Equal(5, RewardShown());
+            Assert.True(Game.Click("OK"));
+            Assert.True(Until(() => PlayerDataDynamic.Instance.reward == 0, 6f));
+            Assert.Equal(money + 104, Money);
         }
 
         [Fact]

@@ -109,7 +109,7 @@ namespace Pet.Audio
             if (!dictAllSoundDatas.ContainsKey(audioName))
             {
                 Debug.LogWarning("音效檔 " + audioName.ToString() + " 不存在!");
-                return new AudioClip();
+                return AudioClip.Create(audioName.ToString(), 1, 1, 44100, false);
             }
             return dictAllSoundDatas[audioName];
         }

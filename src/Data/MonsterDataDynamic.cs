@@ -116,9 +116,9 @@ namespace Pet.Data {
         public int MonsterMaxEnergy {
             get {
                 int baseEnergy = ConfigDataManager.Instance.Find("Start_Monster_Energy").Value.ToInt();
-                // The config value is read as an int, so a fractional energy scale is truncated
-                // before use.
-                float scale = ConfigDataManager.Instance.Find("Energy_Scale").Value.ToInt();
+                // The config value is read as a float, so a fractional energy scale such as 0.5
+                // still counts.
+                float scale = ConfigDataManager.Instance.Find("Energy_Scale").Value.ToFloat();
                 return baseEnergy + (int)Math.Floor(MonsterNowAge * scale);
             }
         }

@@ -173,7 +173,7 @@ namespace Pet.Data {
 
         /// <summary>
         /// Clears only part-lock skills and the FB count; money, rewards, other skills and tutorial
-        /// flags are kept. fb in memory is left unchanged.
+        /// flags are kept.
         /// </summary>
         public void Reset() {
             SetInt(SKILL_KEY + SkillItemType.DontChange_Arm, 0);
@@ -197,7 +197,7 @@ namespace Pet.Data {
             dictSkills[SkillItemType.DontChange_InHand] = 0;
             dictSkills[SkillItemType.DontChange_Leg] = 0;
 
-            SetInt(FB_KEY, 0);
+            SetFB(0);
         }
 
         private void NotifyChangedMoney() {

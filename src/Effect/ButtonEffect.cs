@@ -61,11 +61,12 @@ namespace Pet.Effect
 
         public void PlayAnimation()
         {
-            animatorThis.Play("Button" + effectType.ToString(), 0, 0f);
-
-            // Toggling the object restarts the animator so the chosen state plays from frame 0.
+            // Toggling the object restarts the animator, so the chosen state is played after it,
+            // from frame 0.
             gameObject.SetActive(false);
             gameObject.SetActive(true);
+
+            animatorThis.Play("Button" + effectType.ToString(), 0, 0f);
         }
     }
 }

@@ -81,10 +81,8 @@ namespace Pet.UI
 
         public void OnEndDrag(PointerEventData eventData)
         {
-            if (isScroll)
-            {
-                scrollParent.OnEndDrag(eventData);
-            }
+            // The strip got the begin of every drag, the selecting ones too, so it gets every end.
+            scrollParent.OnEndDrag(eventData);
         }
     }
 }

@@ -67,9 +67,8 @@ namespace Pet.UI
             }
 
             // The payout goes out in 10 steps. The amount is rounded up to a multiple of the step,
-            // e.g. 95 gives step 9 and a total of 99. Amounts under 10 make the step zero and the
-            // modulo throws.
-            money = amount / 10;
+            // e.g. 95 gives step 9 and a total of 99. Amounts under 10 go out a coin a step.
+            money = Mathf.Max(1, amount / 10);
             if (amount % money != 0)
             {
                 amount += (money - amount % money);

@@ -7,7 +7,13 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public AudioClip() { }
+        AudioClip() { }
+
+        /// <summary>A silent clip of that name; the samples are not kept.</summary>
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { name = name };
+        }
     }
 
     public class AudioSource : Behaviour
@@ -147,7 +153,7 @@ namespace UnityEngine
     }
 
     /// <summary>A file:// URL reads the file at once.</summary>
-    public class WWW
+    public class WWW : System.IDisposable
     {
         static readonly byte[] PngSignature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
 
@@ -155,10 +161,16 @@ namespace UnityEngine
         {
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : null;
             if (path != null && File.Exists(path)) bytes = File.ReadAllBytes(path);
+            else error = "Couldn't open file " + url;
         }
 
         public byte[] bytes { get; private set; }
         public bool isDone { get { return true; } }
+
+        /// <summary>Null when the file was read.</summary>
+        public string error { get; private set; }
+
+        public void Dispose() { bytes = null; }
 
         /// <summary>The texture when the data holds a PNG, else null.</summary>
         public Texture2D texture
